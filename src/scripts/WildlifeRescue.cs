@@ -70,6 +70,10 @@ public partial class WildlifeRescue : Script
 
     void onKeyUp(object sender, KeyEventArgs e)
     {
+        if (e.KeyCode == Keys.Insert)
+        {
+            isBlipCreated = false;
+        }
     }
 
     public void StartMission()
