@@ -8,7 +8,7 @@ namespace GTA
 {
     public static class Game
     {
-        public static Player Player { get; private set; }
+        public static Player Player { get; private set; } = new Player();
 
         // a new player on foot at the origin, an empty world and no notifications
         public static void NewGame()

@@ -18,9 +18,9 @@ public class WildlifeRescueTests
 
     public WildlifeRescueTests()
     {
-        Game.NewGame();
-        player = Game.Player.Character;
         mod = new WildlifeRescue();
+        Game.NewGame();// the player is made anew after the mod was loaded
+        player = Game.Player.Character;
         mod.RunFrame();
         ryan = World.GetAllPeds().Single();
     }
@@ -117,11 +117,16 @@ public class WildlifeRescueTests
     }
 
     [Theory]
-    [InlineData(true, "You killed him :'( how could you ?")]
-    [InlineData(false, "You were late, the animal was killed by someone else. R.I.P.")]
-    public void AnimalKilledEndsTheMission(bool byPlayer, string message)
+    [InlineData(true, "You killed him :'( how could you ?", 0)]
+    [InlineData(false, "You were late, the animal was killed by someone else. R.I.P.", 0)]
+    [InlineData(true, "You killed him :'( how could you ?", 2)]// while it is awaited to run
+    public void AnimalKilledEndsTheMission(bool byPlayer, string message, int frames)
     {
         DriveToAnimal();
+        for (var i = 0; i < frames; i++)
+        {
+            mod.RunFrame();
+        }
         var killer = byPlayer ? player : World.CreatePed("a_m_m_hillbilly_01", animal.Position);
         animal.ApplyDamage(60, killer);
         UntilNotified("Press Insert");

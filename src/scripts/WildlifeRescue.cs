@@ -19,7 +19,6 @@ public partial class WildlifeRescue : Script
         chim = "a_c_chimp";
         veh = "Bison";
         isBlipCreated = false;
-        player = Game.Player.Character;
         easter1found = false;
         bliploc = new Vector3(1426.1f, 1099.6f, 114.3f);
         vehspn = new Vector3(1412.6f, 1119.2f, 114.8f);
@@ -157,12 +156,12 @@ public partial class WildlifeRescue : Script
                 Wait(0);
             }
             Wait(3000);
+            while (animal.IsRunning == false && animal.IsAlive)
+            {
+                Wait(0);
+            }
             if (animal.IsAlive)
             {
-                while (animal.IsRunning == false)
-                {
-                    Wait(0);
-                }
                 animal.Kill();
                 animalpoint.Remove();
                 UI.Notify("Go near and catch him before he wakes up!");
