@@ -102,7 +102,7 @@ public partial class WildlifeRescue : Script
         var animrandom = new Random();
 
         Blip bliploc1 = World.CreateBlip(bliploc);
-        Function.Call(Hash.SET_BLIP_SPRITE, new InputArgument[] { bliploc1.Handle, 137 });
+        Function.Call(Hash.SET_BLIP_SPRITE, bliploc1.Handle, 137);
         bliploc1.Color = BlipColor.Green;
         Ped ryanpolice = World.CreatePed(ryan, bliploc);
         ryanpolice.Task.UseMobilePhone();      
@@ -135,7 +135,7 @@ public partial class WildlifeRescue : Script
             player.Weapons.Give(WeaponHash.StunGun, 100, true, true);
             player.CanSwitchWeapons = false;
             Blip trkblip = truck.AddBlip();
-            Function.Call(Hash.SET_BLIP_SPRITE, new InputArgument[] { trkblip.Handle, 198 });
+            Function.Call(Hash.SET_BLIP_SPRITE, trkblip.Handle, 198);
             UI.Notify("You can only use a stun gun to catch the animal. No lethal fire arms. Period.");
             Game.Player.CanControlCharacter = true;
             Wait(1000);
@@ -146,7 +146,7 @@ public partial class WildlifeRescue : Script
             }
             UI.Notify("Animal location is set in your GPS,catch it ASAP.Please for the sake of god Don't kill it");
 
-            var animal = World.CreatePed(new Model(animallist[animrandom.Next(0, animallist.Count)]), spnpoints[rndm.Next(0, spnpoints.Count)]);
+            var animal = World.CreatePed(animallist[animrandom.Next(0, animallist.Count)], spnpoints[rndm.Next(0, spnpoints.Count)]);
             animal.Task.WanderAround();
             animal.Health = 60;
             Blip animalpoint = animal.AddBlip();
