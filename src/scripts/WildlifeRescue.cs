@@ -101,9 +101,9 @@ public partial class WildlifeRescue : Script
         animallist.Add("a_c_coyote");
         var animrandom = new Random();
 
-        Blip bliploc1 = World.CreateBlip(bliploc);
-        Function.Call(Hash.SET_BLIP_SPRITE, bliploc1.Handle, 137);
-        bliploc1.Color = BlipColor.Green;
+        Blip ryanblip = World.CreateBlip(bliploc);
+        Function.Call(Hash.SET_BLIP_SPRITE, ryanblip.Handle, 137);
+        ryanblip.Color = BlipColor.Green;
         Ped ryanpolice = World.CreatePed(ryan, bliploc);
         ryanpolice.Task.UseMobilePhone();      
         ryanpolice.Health = 50;
@@ -203,7 +203,7 @@ public partial class WildlifeRescue : Script
                     Wait(3000);
                     player.CanSwitchWeapons = true;
                     trkblip.Remove();
-                    bliploc1.Remove();
+                    ryanblip.Remove();
                     animalpoint.Remove();
                     animal.Delete();
                     ryanpolice.Delete();
@@ -218,7 +218,7 @@ public partial class WildlifeRescue : Script
                     Wait(2000);
                     player.CanSwitchWeapons = true;
                     trkblip.Remove();
-                    bliploc1.Remove();
+                    ryanblip.Remove();
                     animalpoint.Remove();
                     animal.Delete();
                     ryanpolice.Delete();
@@ -236,7 +236,7 @@ public partial class WildlifeRescue : Script
                     player.CanSwitchWeapons = true;
                     Wait(2000);
                     trkblip.Remove();
-                    bliploc1.Remove();
+                    ryanblip.Remove();
                     animalpoint.Remove();
                     animal.Delete();
                     ryanpolice.Delete();
@@ -250,7 +250,7 @@ public partial class WildlifeRescue : Script
                     player.CanSwitchWeapons = true;
                     Wait(2000);
                     trkblip.Remove();
-                    bliploc1.Remove();
+                    ryanblip.Remove();
                     animalpoint.Remove();
                     animal.Delete();
                     ryanpolice.Delete();
@@ -264,7 +264,7 @@ public partial class WildlifeRescue : Script
             UI.Notify("You aren't supposed to fight or kill him genius! Geez people these days!");
             UI.Notify("Press Insert to restart the mission. Just make sure you don't fuck up next time!");
             UI.Notify("Easter egg unlocked. Find it before restarting the mission for a reward. Location? Search the area lazy ;]");
-            bliploc1.Remove();
+            ryanblip.Remove();
             Wait(5000);
             ryanpolice.Delete();
         }
