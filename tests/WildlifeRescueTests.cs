@@ -34,6 +34,14 @@ public class WildlifeRescueTests
         }
     }
 
+    void RunFrames(int count)
+    {
+        for (var i = 0; i < count; i++)
+        {
+            mod.RunFrame();
+        }
+    }
+
     void UntilNotified(string notice)
     {
         Until(() => UI.Notifications.Any(n => n.StartsWith(notice)));
@@ -123,10 +131,7 @@ public class WildlifeRescueTests
     public void AnimalKilledEndsTheMission(bool byPlayer, string message, int frames)
     {
         DriveToAnimal();
-        for (var i = 0; i < frames; i++)
-        {
-            mod.RunFrame();
-        }
+        RunFrames(frames);
         var killer = byPlayer ? player : World.CreatePed("a_m_m_hillbilly_01", animal.Position);
         animal.ApplyDamage(60, killer);
         UntilNotified("Press Insert");
@@ -149,10 +154,7 @@ public class WildlifeRescueTests
         Until(() => Game.Player.Money > 0);
         Assert.Equal("a_c_chimp", World.GetAllPeds().Single().Model.Name);
         Assert.Equal("Amount credited: $100000", UI.Notifications.Last());
-        for (var i = 0; i < 5; i++)
-        {
-            mod.RunFrame();
-        }
+        RunFrames(5);
         Assert.Equal(100000, Game.Player.Money);
         Assert.Single(World.GetAllPeds());
     }
@@ -163,10 +165,7 @@ public class WildlifeRescueTests
         ryan.IsInCombat = true;
         player.Position = ryan.Position;
         mod.PressKey(Keys.Delete);
-        for (var i = 0; i < 10; i++)
-        {
-            mod.RunFrame();
-        }
+        RunFrames(10);
         Assert.Empty(World.GetAllPeds());
 
         mod.PressKey(Keys.Insert);
